@@ -31,9 +31,9 @@ public class CameraMagager : MonoBehaviour
                 Main.enabled = true;
                 swap = false;
                 swapTimer = 0;
-                // camera3 is not turned off here and stays enabled after the return.
                 camera1.enabled = false;
                 camera2.enabled = false;
+                camera3.enabled = false;
             }
         }
 

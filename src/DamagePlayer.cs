@@ -17,7 +17,7 @@ public class DamagePlayer : MonoBehaviour
     /// <summary>
     /// Loads the GameOver scene when the collider is tagged Player.
     /// </summary>
-    internal static void OnTriggerEnter(Collider other)
+    private void OnTriggerEnter(Collider other)
     {
         
         if (other.gameObject.CompareTag("Player"))
