@@ -1,6 +1,7 @@
 // The start: it does the engine's part. It builds the scenes in code from the real classes of
 // src/, loads Menu and runs frames from the commands read on standard input.
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -88,12 +89,17 @@ public static class Program
     // A UI button press: the public method on the object's components.
     static void Call(GameObject go, string method)
     {
-        var targets = go?.GetComponents<Component>().Select(c => (c, m: c.GetType().GetMethod(method, Type.EmptyTypes))).Where(t => t.m != null).ToList();
-        if (targets?.Count == 0)
+        bool called = false;
+        foreach (Component c in go?.GetComponents<Component>() ?? [])
+        {
+            MethodInfo m = c.GetType().GetMethod(method, Type.EmptyTypes);
+            m?.Invoke(c, null);
+            called |= m != null;
+        }
+        if (go != null && !called)
         {
             Console.WriteLine($"no method {method} on {go.name}");
         }
-        targets?.ForEach(t => t.m.Invoke(t.c, null));
     }
 
     // An inspector: the pose, whether active, and the public fields of each component.

@@ -180,7 +180,8 @@ namespace UnityEngine
         public static bool Touch(GameObject a, GameObject b, bool begin)
         {
             Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
-            if (begin ? !(Touchable(ca) && Touchable(cb)) : !(touching.Remove((ca, cb)) || touching.Remove((cb, ca))))
+            bool can = begin ? Touchable(ca) && Touchable(cb) : touching.Remove((ca, cb)) || touching.Remove((cb, ca));
+            if (!can)
             {
                 return false;
             }
