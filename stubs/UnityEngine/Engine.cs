@@ -111,6 +111,7 @@ namespace UnityEngine
         public static void Start(string scene)
         {
             Input.held.Clear();
+            Input.pressed.Clear();
             Input.mouseX = Input.mouseY = 0;
             Cursor.mode = CursorLockMode.None;
             quit = false;
