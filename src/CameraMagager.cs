@@ -37,7 +37,7 @@ public class CameraMagager : MonoBehaviour
             }
         }
 
-        // Flash stays true for 2 seconds; flash reads it each frame.
+        // Flash stays true for 2 seconds after the last FlashLight; flash reads it each frame.
         if (Flash)
         {
             flashT += Time.deltaTime;
@@ -52,6 +52,7 @@ public class CameraMagager : MonoBehaviour
     public void FlashLight()
     {
         Flash = true;
+        flashT = 0;
     }
 
     /// <summary>

@@ -164,7 +164,7 @@ public class PlayerController : MonoBehaviour
             timerR += Time.deltaTime;
             if(timerR > 4)
             {
-                if (hand.GotWater)
+                if (hand.isWatering)
                 {
                     hand.isFull = false;
                     hand.isWatering = false;

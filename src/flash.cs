@@ -30,8 +30,8 @@ public class flash : MonoBehaviour
         if(returnAnim)
         {
             timerF += Time.deltaTime;
-            // The animation stays on for 2 seconds after the last Flash frame.
-            if(timerF >= 2)
+            // The animation stays on for 2 seconds, and for as long as Flash is on.
+            if(timerF >= 2 && !cameraman.Flash)
             {
                 myanim.SetBool("Flash", false);
                 returnAnim = false;

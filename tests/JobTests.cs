@@ -140,6 +140,8 @@ public class JobTests
 
         Play(Load + "enter Player Fiamma1\nhold E\nwait 4.2\n");
         Assert.False(Engine.Find("WaterParticles").activeSelf);
+        Play(Load + "enter Player Level2\nwait 4.2\n");
+        Assert.True(Engine.Find("WaterParticles").activeSelf);
     }
 
     [Fact]
