@@ -65,7 +65,7 @@ public class Plat1 : MonoBehaviour
         if(moveOn)
         {
             // A zero-size box stops this trigger from firing again.
-            myBx.size = new Vector3(0, 0, 0);
+            myBx.size = Vector3.zero;
         }
 
         // 2 seconds into the level 1 cutscene, the broken platform is swapped for the fixed one.
